@@ -215,11 +215,11 @@ namespace DASample
 			// The index runs from 0.5 to imgCount+0.5 over imgCount*2*slideTime seconds (3*2*2 =
 			// 12 s), then restarts. It reaches the appended closing entry, which is why Array1
 			// needs one more entry than Array2.
-			DirectAnimation.DANumber rs1 = (DirectAnimation.DANumber) ((DirectAnimation.IDANumber) DA.Interpolate(0.5, imgCount+0.5, (double) (imgCount*2*slideTime))).RepeatForever();
+			DirectAnimation.DANumber rs1 = (DirectAnimation.DANumber) ((DirectAnimation.IDANumber) DA.Interpolate(0.5, imgCount+0.5, imgCount*2*slideTime)).RepeatForever();
 			// This index runs 0 to imgCount over the same 12 s, so it advances one picture every 4
 			// s. That is one full up-and-down wipe cycle, keeping both arrays in step with the
 			// wipe.
-			DirectAnimation.DANumber rs2 = (DirectAnimation.DANumber) ((DirectAnimation.IDANumber) DA.Interpolate(0, (double) imgCount, (double) (imgCount*2*slideTime))).RepeatForever();
+			DirectAnimation.DANumber rs2 = (DirectAnimation.DANumber) ((DirectAnimation.IDANumber) DA.Interpolate(0, imgCount, imgCount*2*slideTime)).RepeatForever();
 
 			// The order matters: banm[0] is the wipe's first input and banm[1] its second.
 			DirectAnimation.DABehavior[] banm= new DirectAnimation.DABehaviorClass[2];
@@ -227,10 +227,10 @@ namespace DASample
 			banm[1]=BitArray2.NthAnim(rs2);
 
 			// The duration of the whole wipe-process: 2 seconds
-			DirectAnimation.DANumber timeToCount = DA.Interpolate(0.0,1.0,(double) slideTime);
+			DirectAnimation.DANumber timeToCount = DA.Interpolate(0.0,1.0,slideTime);
 			// One forward-and-back pass lasts 2*slideTime = 4 s, repeated forever to match the 12
 			// s index period.
-			DirectAnimation.DANumber timeToCountDown = DA.Interpolate(1.0,0.0,(double) slideTime);
+			DirectAnimation.DANumber timeToCountDown = DA.Interpolate(1.0,0.0,slideTime);
 
 			// Starts a stopwatch which runs for 2 seconds
 			DirectAnimation.DABehavior SandL = ((DirectAnimation.IDABehavior) DA.Sequence((DirectAnimation.DABehavior) timeToCount,(DirectAnimation.DABehavior) timeToCountDown)).RepeatForever();
