@@ -152,7 +152,7 @@ namespace DASample
 			DirectAnimation.DANumber timeToCountDown = DA.Interpolate(1.0,0.0,2.5);
 
 			// Starts a stopwatch which runs for 5 seconds, one time only
-			DirectAnimation.DABehavior SandL = ((DirectAnimation.IDABehavior) DA.Sequence((DirectAnimation.DABehavior) timeToCount,(DirectAnimation.DABehavior) timeToCountDown)).RunOnce();
+			DirectAnimation.DABehavior SandL = DA.Sequence((DirectAnimation.DABehavior) timeToCount,(DirectAnimation.DABehavior) timeToCountDown).RunOnce();
 
 			// Instatiate the wipe and set its properties
 			DXTMSFTLib.DXTWipe wipeEffect = new DXTMSFTLib.DXTWipeClass();
@@ -215,11 +215,11 @@ namespace DASample
 			// The index runs from 0.5 to imgCount+0.5 over imgCount*2*slideTime seconds (3*2*2 =
 			// 12 s), then restarts. It reaches the appended closing entry, which is why Array1
 			// needs one more entry than Array2.
-			DirectAnimation.DANumber rs1 = (DirectAnimation.DANumber) ((DirectAnimation.IDANumber) DA.Interpolate(0.5, imgCount+0.5, imgCount*2*slideTime)).RepeatForever();
+			DirectAnimation.DANumber rs1 = (DirectAnimation.DANumber) DA.Interpolate(0.5, imgCount+0.5, imgCount*2*slideTime).RepeatForever();
 			// This index runs 0 to imgCount over the same 12 s, so it advances one picture every 4
 			// s. That is one full up-and-down wipe cycle, keeping both arrays in step with the
 			// wipe.
-			DirectAnimation.DANumber rs2 = (DirectAnimation.DANumber) ((DirectAnimation.IDANumber) DA.Interpolate(0, imgCount, imgCount*2*slideTime)).RepeatForever();
+			DirectAnimation.DANumber rs2 = (DirectAnimation.DANumber) DA.Interpolate(0, imgCount, imgCount*2*slideTime).RepeatForever();
 
 			// The order matters: banm[0] is the wipe's first input and banm[1] its second.
 			DirectAnimation.DABehavior[] banm= new DirectAnimation.DABehaviorClass[2];
@@ -233,7 +233,7 @@ namespace DASample
 			DirectAnimation.DANumber timeToCountDown = DA.Interpolate(1.0,0.0,slideTime);
 
 			// Starts a stopwatch which runs for 2 seconds
-			DirectAnimation.DABehavior SandL = ((DirectAnimation.IDABehavior) DA.Sequence((DirectAnimation.DABehavior) timeToCount,(DirectAnimation.DABehavior) timeToCountDown)).RepeatForever();
+			DirectAnimation.DABehavior SandL = DA.Sequence((DirectAnimation.DABehavior) timeToCount,(DirectAnimation.DABehavior) timeToCountDown).RepeatForever();
 			
 			// Instatiate the wipe and set its properties
 			DXTMSFTLib.DXTWipe wipeEffect = new DXTMSFTLib.DXTWipeClass();
