@@ -157,7 +157,7 @@ namespace DASample
 			// Instatiate the wipe and set its properties
 			DXTMSFTLib.DXTWipe wipeEffect = new DXTMSFTLib.DXTWipeClass();
 			// Half of the wipe's width is a soft gradient rather than a hard edge.
-			wipeEffect.GradientSize = (float)0.5;
+			wipeEffect.GradientSize = 0.5F;
 			wipeEffect.WipeStyle = (DXTMSFTLib.DXWIPEDIRECTION.DXWD_VERTICAL);
 
 			// Apply the dxtransform to the two pictures
@@ -237,7 +237,7 @@ namespace DASample
 			
 			// Instatiate the wipe and set its properties
 			DXTMSFTLib.DXTWipe wipeEffect = new DXTMSFTLib.DXTWipeClass();
-			wipeEffect.GradientSize = (float)0.5;
+			wipeEffect.GradientSize = 0.5F;
 			// The slideshow wipes horizontally, while the single wipe is vertical.
 			wipeEffect.WipeStyle = (DXTMSFTLib.DXWIPEDIRECTION.DXWD_HORIZONTAL);
 
